@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ParticleLayer : MonoBehaviour
+{
+    public int selected;
+    public int order;
+}
