@@ -34,6 +34,8 @@ public class Item : GamePool<Item>
         // Kills leftover tweens, like an endless select wobble, so a reused tile starts upright.
         transform.DOKill(false);
         transform.eulerAngles = Vector3.zero;
+        // EatItem fades the tile out, so a reused tile is made opaque again.
+        transform.GetComponent<Image>().color = Color.white;
         Loai = loai;
         Charater.InitCharater(Loai);
         Collider.size = new Vector2(0.82f, 0.82f);
