@@ -141,7 +141,7 @@ public class Scene
         GameBoard board = _game.GameBoard;
         string panel = new[] { board.PausePanel, board.CompletePanel, board.GameoverPanel }.Where(p => board.gameObject.activeSelf && p.activeSelf).Select(p => " | board: " + p.name).FirstOrDefault();
         Console.WriteLine("== game" + panel + (open.Length > 0 ? " | open: " + open : ""));
-        Console.WriteLine(string.Format("{0} | Score {1} | Best {2} | Hint {3} | Shuffle {4} | Time {5:0}% | Sound {6}, music {7}",
+        Console.WriteLine(string.Format("{0} | Score {1} | Best {2} | Hint {3} | Shuffle {4} | Time {5:0.0}% | Sound {6}, music {7}",
             _manager.LevelView.text, _game.TxtScore.text, _game.TxtHighScore.text, Count(_manager.SearchView, _manager.IconVideoSearchView),
             Count(_manager.RandomeView, _manager.IconVideoRandomView), _manager.TimeProgess.fillAmount * 100, _sound.ImgView.sprite.name,
             _sound.BgSound.isPlaying ? "playing" : "stopped"));
