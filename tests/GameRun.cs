@@ -13,21 +13,23 @@ public static class GameRun
         return Directory.CreateTempSubdirectory("game").FullName;
     }
 
-    // A saved board as ManagerController.SaveData writes it; rows are the inside rows, '.' for empty.
+    // A saved board as ManagerController.SaveData writes it, as wide as the level's; rows are the inside
+    // rows from the top left, '.' for empty.
     public static string SavedBoard(int level, float time, params string[] rows)
     {
         string directory = NewDirectory();
+        int cols = level >= 9 ? 18 : level >= 2 ? 16 : 12;
         var matrix = new List<string>();
         for (int row = 0; row < 11; row++)
         {
-            for (int col = 0; col < 12; col++)
+            for (int col = 0; col < cols; col++)
             {
-                char cell = row >= 1 && row <= rows.Length && col >= 1 && col <= 10 ? rows[row - 1][col - 1] : '.';
+                char cell = row >= 1 && row <= rows.Length && col >= 1 && col <= rows[row - 1].Length ? rows[row - 1][col - 1] : '.';
                 matrix.Add(cell == '.' ? "-1" : cell.ToString());
             }
         }
         File.WriteAllText(Path.Combine(directory, "PlayerPrefs.txt"), string.Format(
-            "nrow=11\nncoll=12\ncurLevel={0}\ncurTime={1}\nmaxTime=175\nmatrix={2}\n", level, time, string.Join(",", matrix)));
+            "nrow=11\nncoll={0}\ncurLevel={1}\ncurTime={2}\nmaxTime=175\nmatrix={3}\n", cols, level, time, string.Join(",", matrix)));
         return directory;
     }
 
@@ -59,6 +61,12 @@ public static class GameRun
     public static string[][] Grid(string screen)
     {
         return screen.Split('\n').Where(line => line.StartsWith("  ")).Select(line => line.Split(' ', StringSplitOptions.RemoveEmptyEntries)).ToArray();
+    }
+
+    public static float Time(string screen)
+    {
+        int at = screen.IndexOf("| Time ") + 7;
+        return float.Parse(screen.Substring(at, screen.IndexOf('%', at) - at), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static string[] Tiles(string screen)
