@@ -21,7 +21,8 @@ public class Scene
         var soundObject = new GameObject("SoundController");
         _sound = soundObject.AddComponent<SoundController>();
         _sound.BgSound = soundObject.AddComponent<AudioSource>();
-        _sound.BgSound.clip = new AudioClip { name = "music", length = 3600 };
+        _sound.BgSound.clip = new AudioClip { name = "music", length = 120 };
+        _sound.BgSound.loop = true;
         _sound.AudioSources = new List<AudioSource>();
         for (int i = 0; i < 3; i++)
         {

@@ -22,11 +22,12 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool playOnAwake = true;
+        public bool loop;
         private float _end = -1;
 
         public bool isPlaying
         {
-            get { return clip != null && Time.time < _end; }
+            get { return clip != null && _end >= 0 && (loop || Time.time < _end); }
         }
 
         public void Play()

@@ -200,7 +200,9 @@ namespace UnityEngine
 
         private static GameObject CloneTree(GameObject source, Transform parent, Dictionary<object, object> map)
         {
+            // Set while it has no parent and no behaviours, so it sends nothing; Clone activates it.
             var copy = new GameObject(source.name) { tag = source.tag };
+            copy.SetActive(source.activeSelf);
             copy.transform.parent = parent;
             map[source] = copy;
             map[source.transform] = copy.transform;
@@ -209,10 +211,6 @@ namespace UnityEngine
                 if (component != source.transform)
                     map[component] = copy.Attach((Component)Activator.CreateInstance(component.GetType()));
             }
-            bool wasRunning = _running;
-            _running = false;
-            copy.SetActive(source.activeSelf);
-            _running = wasRunning;
             foreach (var child in source.transform.Children)
                 CloneTree(child.gameObject, copy.transform, map);
             return copy;
