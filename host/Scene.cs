@@ -2,6 +2,7 @@
 // buttons wired to their handlers as the inspector wires them, and the prefabs kept out of the scene.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,6 +10,7 @@ using UnityEngine.UI;
 public class Scene
 {
     private readonly List<Button> _buttons = new List<Button>();
+    private readonly List<GameObject> _popups = new List<GameObject>();
     // Topmost first: the first one that shows takes the presses.
     private readonly List<GameObject> _layers = new List<GameObject>();
     private readonly HomePage _home;
@@ -101,6 +103,7 @@ public class Scene
         AddButton(_home.MoreGame.transform, "close", () => _home.MoreGame.gameObject.SetActive(false));
         _manager.goVideoSearch = VideoPanel("hint video", false);
         _manager.goVideoSwap = VideoPanel("shuffle video", true);
+        _layers.AddRange(_popups);
         _layers.Add(_game.GameBoard.gameObject);
         _layers.Add(_game.gameObject);
         _layers.Add(_home.gameObject);
@@ -111,16 +114,16 @@ public class Scene
     // A button's name, tap ROW COL or wait SECONDS; false when it can't be done now.
     public bool Command(string[] words)
     {
-        if (words[0] == "tap" && words.Length == 3)
+        int row, col;
+        float seconds;
+        if (words[0] == "tap" && words.Length == 3 && int.TryParse(words[1], out row) && int.TryParse(words[2], out col))
         {
-            float x = _manager._itemSizeX * int.Parse(words[2]) - _manager._center.x;
-            float y = -_manager._itemSizeY * int.Parse(words[1]) - _manager._center.y;
-            Player.Click(new Vector2(x, y));
+            Player.Click(new Vector2(_manager._itemSizeX * col - _manager._center.x, -_manager._itemSizeY * row - _manager._center.y));
             return true;
         }
-        if (words[0] == "wait" && words.Length == 2)
+        if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
         {
-            Program.RunSeconds(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+            Program.RunSeconds(seconds);
             return true;
         }
         GameObject layer = _layers.FirstOrDefault(l => l.activeInHierarchy);
@@ -133,7 +136,7 @@ public class Scene
 
     public void Print()
     {
-        string open = string.Join(", ", _layers.Take(_layers.Count - 3).Where(l => l.activeSelf).Select(l => l.name));
+        string open = string.Join(", ", _popups.Where(popup => popup.activeSelf).Select(popup => popup.name));
         if (_home.gameObject.activeSelf)
         {
             Console.WriteLine("== home | Sound " + _sound.ImgHomeView.sprite.name + (open.Length > 0 ? " | open: " + open : ""));
@@ -214,7 +217,7 @@ public class Scene
         var popup = new GameObject(name);
         popup.SetActive(false);
         popup.AddComponent<PopupController>();
-        _layers.Add(popup);
+        _popups.Add(popup);
         return popup;
     }
 

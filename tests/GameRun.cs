@@ -15,7 +15,7 @@ public static class GameRun
 
     // A saved board as ManagerController.SaveData writes it, as wide as the level's; rows are the inside
     // rows from the top left, '.' for empty.
-    public static string SavedBoard(int level, float time, params string[] rows)
+    public static string SavedBoard(int level, int time, params string[] rows)
     {
         string directory = NewDirectory();
         int cols = level >= 9 ? 18 : level >= 2 ? 16 : 12;
