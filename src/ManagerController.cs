@@ -1235,9 +1235,10 @@ public class ManagerController : MonoBehaviour
         {
             UpdateSearch(NumSearch);
             UpdateNumRandom(NumRandom);
-            // Starting from Play resets the saved level to 0, so Continue does not resume an older
-            // run afterward.
+            // Starting from Play resets the saved level to 0 and drops the saved board, so Continue
+            // does not resume an older run afterward.
             PlayerPrefs.SetInt("curLevel", 0);
+            PlayerPrefs.SetString("matrix", string.Empty);
             isAnim = false;
             this.enabled = true;
             PageManager.ShowPage(PageManager.Instance.GamePage);

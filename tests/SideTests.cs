@@ -71,6 +71,13 @@ public class SideTests
         Assert.Equal(board, GameRun.Grid(GameRun.Run(directory, "continue")[1]));
 
         Assert.Equal(90, GameRun.Tiles(GameRun.Run(GameRun.NewDirectory(), "continue")[1]).Length);
+
+        // Play drops an older, wider saved board, so Continue after an unsaved game deals a new one.
+        string config = Path.Combine(GameRun.NewDirectory(), "remote.txt");
+        File.WriteAllText(config, "PikachuClassic_time1=3\n");
+        screens = GameRun.Run(GameRun.SavedBoard(2, 0, "11", "2..2"), "play;wait 2.5;home;continue", config);
+        Assert.Contains("== game\nLevel 1 |", screens[4]);
+        Assert.Equal(90, GameRun.Tiles(screens[4]).Length);
     }
 
     [Fact]

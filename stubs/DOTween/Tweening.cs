@@ -231,7 +231,7 @@ namespace DG.Tweening
         }
 
         // Drops the target's tweens; none is completed.
-        public static void DOKill(this Transform target, bool complete = false)
+        public static void DOKill(this Component target, bool complete = false)
         {
             TweenRunner.Kill(target);
         }
