@@ -64,7 +64,8 @@ public class Item : GamePool<Item>
     public void Deselect()
     {
         Charater.State = CharaterStates.None;
-        transform.DOKill(false);
+        // A move still running is completed, so the tile lands in its cell and IsMoving is cleared.
+        transform.DOKill(true);
         transform.eulerAngles = Vector3.zero;
     }
 

@@ -102,6 +102,13 @@ namespace DG.Tweening
             return done;
         }
 
+        // Runs past the last loop, so it ends on its end value; an endless tween has no end and is left.
+        internal void Complete()
+        {
+            if (_loops >= 0)
+                Advance(_delay + (_loops + 1) * _duration - _elapsed);
+        }
+
         private float Evaluate(float t)
         {
             switch (_ease)
@@ -128,14 +135,17 @@ namespace DG.Tweening
             _ins._tweens.Add(tween);
         }
 
-        internal static void Kill(object target)
+        internal static void Kill(object target, bool complete)
         {
             if (_ins == null)
                 return;
-            foreach (var tween in _ins._tweens)
+            foreach (var tween in _ins._tweens.ToArray())
             {
-                if (tween.Target == target)
-                    tween.Killed = true;
+                if (tween.Target != target || tween.Killed)
+                    continue;
+                tween.Killed = true;
+                if (complete)
+                    tween.Complete();
             }
         }
 
@@ -230,10 +240,10 @@ namespace DG.Tweening
             });
         }
 
-        // Drops the target's tweens; none is completed.
+        // Drops the target's tweens; with complete, each one with an end is first set to it and calls OnComplete.
         public static void DOKill(this Component target, bool complete = false)
         {
-            TweenRunner.Kill(target);
+            TweenRunner.Kill(target, complete);
         }
 
         private static Vector3 Lerp(Vector3 from, Vector3 to, float t)
