@@ -10,7 +10,7 @@ public class GamePool<T> : MonoBehaviour where T : GamePool<T>
 
     public T Spawn()
     {
-        return Spawn((Transform)null);
+        return Spawn(null);
     }
 
     public T Spawn(Transform parent)

@@ -373,7 +373,7 @@ public class ManagerController : MonoBehaviour
                 } while (arrChar[loai] == 0);
                 arrChar[loai]--;
                 cell.InitItem(loai);
-                cell.Root.transform.localScale = Vector2.zero;
+                cell.Root.localScale = Vector2.zero;
                 // The delay grows by 10 ms per row, so the pop-in animation sweeps down the board.
                 cell.Root.DOScale(Vector3.one, 0.3f).SetDelay(i / 100f);
             }
@@ -1118,7 +1118,7 @@ public class ManagerController : MonoBehaviour
         // match gives 1 segment and a two-turn path gives 3.
         for (int i = 0; i < Points.Count - 1; i++)
         {
-            LightPrefab.Spawn().GetComponent<MyLightning>().SetLine(3, new Vector3(Points[i].Col * _itemSizeX, -Points[i].Row * _itemSizeY) - _center, new Vector3(Points[i + 1].Col * _itemSizeX, -Points[i + 1].Row * _itemSizeY) - _center);
+            LightPrefab.Spawn().SetLine(3, new Vector3(Points[i].Col * _itemSizeX, -Points[i].Row * _itemSizeY) - _center, new Vector3(Points[i + 1].Col * _itemSizeX, -Points[i + 1].Row * _itemSizeY) - _center);
         }
     }
 
@@ -1468,7 +1468,7 @@ public class ManagerController : MonoBehaviour
                     _tempPos.y = -_itemSizeY * i - _center.y;
                     cell.transform.position = _tempPos;
                     cell.InitItem(Convert.ToInt32(arr[i * NumColl + j]));
-                    cell.Root.transform.localScale = Vector2.zero;
+                    cell.Root.localScale = Vector2.zero;
                     cell.Root.DOScale(Vector3.one, 0.3f).SetDelay(i / 100f);
                 }
             }
