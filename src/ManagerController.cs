@@ -163,7 +163,6 @@ public class ManagerController : MonoBehaviour
 
     public static int HighScore;
     private Vector2 _tempPosMove;
-    private Item _tempLoai;
     private int r;
     private int c;
 
